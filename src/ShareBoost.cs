@@ -86,6 +86,7 @@ public class ShareBoost : MonoBehaviour {
                 Intent.Share(shareText, shareUrl, Application.persistentDataPath + "/Img/" + SMonoBehaviour<PopupInit>.Instance.path, Server.GetBind ("facebook_url"), "line://msg/image/" + Application.persistentDataPath + "/Img/" + SMonoBehaviour<PopupInit>.Instance.path);
             }
 		}
+		Invoke ("DelayPresent", delayPresentTime);
 		SM.PlaySE (1);
 	}
     void DelayPresent() {

@@ -123,9 +123,10 @@ public class DataManager : SMonoBehaviour<DataManager> {
 
 	void Update () {
 		boost = System.Math.Max (0, boost - Time.deltaTime);
-		SetAddProd (Speed * Time.deltaTime, false);
-		if (Speed > maxprod) {
-			maxprod = Speed;
+		double speed = Speed;
+		SetAddProd (speed * Time.deltaTime, false);
+		if (speed > maxprod) {
+			maxprod = speed;
 		}
 	}
 

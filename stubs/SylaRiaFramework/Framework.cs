@@ -7,8 +7,11 @@ using UnityEngine;
 namespace SylaRiaFramework {
 	// The binds that the game's server serves; Data/Bind is their local copy (CSV, the key first)
 	public static class Server {
+		static string[] binds;
+
 		public static string GetBind (string key, int index = 0) {
-			foreach (string line in Resources.Load<TextAsset> ("Data/Bind").text.Split ('\n')) {
+			binds = binds ?? Resources.Load<TextAsset> ("Data/Bind").text.Split ('\n');
+			foreach (string line in binds) {
 				string[] values = line.TrimEnd ('\r').Split (',');
 				if (values [0] == key) {
 					return index + 1 < values.Length ? values [index + 1] : "";

@@ -88,8 +88,9 @@ namespace UnityEngine {
 
 		public static T FindObjectOfType<T> () where T : Object {
 			foreach (GameObject go in Engine.objects) {
-				if (go.InScene && go.activeInHierarchy && go.GetComponent<T> () != null) {
-					return go.GetComponent<T> ();
+				T found = go.InScene && go.activeInHierarchy ? go.GetComponent<T> () : null;
+				if (found != null) {
+					return found;
 				}
 			}
 			return null;

@@ -74,7 +74,7 @@ public static class Scenes {
 
 		GameObject prod = Prefab ("ProdScene");
 		GameObject stage = Node (Node (prod, "Stage", 0, 2), "Stage", 0, 2, typeof (SpriteRenderer), typeof (SpriteSetting));
-		TouchProd touchProd = Node (prod, "TouchProd", 0, 0, typeof (SpriteRenderer), typeof (TouchProd)).GetComponent<TouchProd> ();
+		TouchProd touchProd = Node (prod, "TouchProd", 0, 0, typeof (SpriteRenderer), typeof (Animator), typeof (TouchProd)).GetComponent<TouchProd> ();
 		touchProd.x = 320;
 		touchProd.y = 550;
 		touchProd.z = -1;

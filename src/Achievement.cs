@@ -96,6 +96,7 @@ public class Achievement : MonoBehaviour
 		int stock = 0;
 		int oldStock = 0;
 		int type = 0;
+		oldType = 0;
 		foreach (KeyValuePair<string, int> pair in DM.achievement) {
 			i++;
 

@@ -10,6 +10,7 @@ public class BoostStart : MonoBehaviour {
 	DebugButton DB;
 
 	bool isUpdate;
+	bool isLongTouch;
 
 	DataManager DM;
 
@@ -35,7 +36,7 @@ public class BoostStart : MonoBehaviour {
 		}
 		if (DataManager.Instance.boost > 0) {
 			SR.color = new Color(0.1f,0.1f,0.1f,0.5f);
-		} else {
+		} else if (!isLongTouch) {
 			SR.color = Color.white;
 		}
 	}
@@ -70,10 +71,12 @@ public class BoostStart : MonoBehaviour {
 	}
 
 	void OnLongTouch(){
+		isLongTouch = true;
 		GetComponent<SpriteRenderer> ().color = new Color (0.5f,0.5f,0.5f,1.0f);
 	}
 
 	void OnLongTouchEnd(){
+		isLongTouch = false;
 		GetComponent<SpriteRenderer> ().color = new Color (1.0f,1.0f,1.0f,1.0f);
 	}
 }

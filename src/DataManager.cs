@@ -22,7 +22,6 @@ public class DataManager : SMonoBehaviour<DataManager> {
 	public int enemyEncount;
 	public int enemyBreakOnApp;
 	public int enemyBreakOnBack;
-	public double enemyDamage;
 	public double enemyDestroy;
 	public int tensei;
 	public int charaLevel;
@@ -36,7 +35,7 @@ public class DataManager : SMonoBehaviour<DataManager> {
 	// Memorizerにそのままの名前で保存する値
 	static readonly string[] savedFields = {
 		"sumprod", "maxprod", "firstProdTime", "touchSumProd", "touch", "enemyEncount", "enemyBreakOnApp",
-		"enemyBreakOnBack", "enemyDamage", "enemyDestroy", "tensei", "charaLevel", "boost", "boostX", "TouchprodName"
+		"enemyBreakOnBack", "enemyDestroy", "tensei", "charaLevel", "boost", "boostX", "TouchprodName"
 	};
 
 	void Awake () {

@@ -90,11 +90,9 @@ public class ShareBoost : MonoBehaviour {
 		SM.PlaySE (1);
 	}
     void DelayPresent() {
-        // A marker file makes the reward one-time per install. It is written before the chip
-        // grant, so a repeated call returns at once, with no reward and no sound.
-        if (!File.Exists(Application.persistentDataPath + "/" + Server.GetBind("is_share_file"))) {
-            File.WriteAllText(Application.persistentDataPath + "/" + Server.GetBind("is_share_file"), "1");
-        } else {
+        // A marker file makes the reward one-time per install. It is written once the chips are
+        // granted, so a later call returns at once, with no reward and no sound.
+        if (File.Exists(Application.persistentDataPath + "/" + Server.GetBind("is_share_file"))) {
 			return;
 		}
 		var shareChip = 0;
@@ -102,6 +100,9 @@ public class ShareBoost : MonoBehaviour {
 		Int32.TryParse (Server.GetBind ("shareChip"), out shareChip);
 		if (shareChip > 0) {
 			ServerManager.instance.ChipAPI ("addchip", shareChip, (bool res) => {
+				if (res) {
+					File.WriteAllText(Application.persistentDataPath + "/" + Server.GetBind("is_share_file"), "1");
+				}
 				ReviewManager.instance.CheckPoint_Share ();
 			}); 
 		}  

@@ -28,7 +28,7 @@ public class StatusBoard : MonoBehaviour {
 			statusText += ""+DM.enemyEncount.ToString("G")+"\n";
 			statusText += ""+DM.enemyBreakOnApp.ToString("G")+"\n";
 			statusText += ""+DM.enemyBreakOnBack.ToString("G")+"\n";
-			statusText += ""+DM.enemyDamage.ToString("N1")+"\n";
+			statusText += ""+DM.enemyDestroy.ToString("N1")+"\n";
 		} else {
 			// Otherwise a value is shown only when its label in the StatusBoard row, columns 2 to
 			// 10, is not empty, so that values stay on the same lines as their labels.

@@ -21,6 +21,7 @@ public class StatusObject : SMonoBehaviour<StatusObject> {
 
 	//実行値を保持するために必要なフィールド
 	float timer = 0;
+	float spread;		//間隔の倍率(出すたびに決める)
 	float animTimer = 0;
 	int animCnt = 0;
 	public int openProd = 0;
@@ -30,6 +31,7 @@ public class StatusObject : SMonoBehaviour<StatusObject> {
 		DM = DataManager.Instance;
 		SM = ServerManager.Instance;
 		Sm = SoundManager.Instance;
+		spread = Random.Range(1f,10f);
 		StartCoroutine (Init ());
 	}
 
@@ -127,10 +129,11 @@ public class StatusObject : SMonoBehaviour<StatusObject> {
 
 		// Column 4 is a rate, so a rate of 2 gives a base of 0.5s, stretched by a random factor to
 		// 0.5–5s; a rate of zero parses to infinity and never spawns.
-		float interval = 1f / float.Parse(DM.tableCharaStatus[key[DM.charaLevel]][4]) * Random.Range(1f,10f);
+		float interval = 1f / float.Parse(DM.tableCharaStatus[key[DM.charaLevel]][4]) * spread;
 		if (timer  > interval && DM.AutoprodNum["AutoProd0"] > 0) {
 			AutoProd(int.Parse (DM.tableCharaStatus[key[DM.charaLevel]][5]));
 			timer = 0;
+			spread = Random.Range(1f,10f);
 		}
 		animTimer += Time.deltaTime;
 		// Flips between frames 1 and 2 once a second; animCnt starts at 0, so the first tick shows

@@ -60,11 +60,15 @@ public class TouchProd : MonoBehaviour {
 
 	void Start () {
 		cntTouch = 0;
+		animator = GetComponent<Animator> ();
 
 		StartCoroutine (Init ());
 	}
 
 	void Update () {
+		if (!isReadyTouch) {
+			return;
+		}
 
 		//ワールド座標上の場所に(キャンバスから現在の場所(上の方に行くと値が上がる))
 		//ワールド座標での場所=左上の場所の時の座標 + 加算する値 / 加算する値の単位(Uniteの作成単位でpixelを変換するといいかも

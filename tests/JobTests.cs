@@ -17,6 +17,8 @@ public class JobTests {
 		Assert.Equal ("+1", g.Text ("TouchProd/DamageTemplate"));
 		Assert.Equal (1, g.DM.achievement ["TouchProd0"]);
 		Assert.NotNull (g.Find ("ProdScene/kobito0"));
+		// the touch animation's event
+		g.Run ("send TouchProd OnAnimation");
 		g.Run ("wait 3");
 		Assert.Null (g.Find ("ProdScene/kobito0"));
 		Assert.Null (g.Find ("TouchProd/DamageTemplate"));
@@ -65,6 +67,10 @@ public class JobTests {
 		Assert.Equal ("ProdScene/EnemyManager/Enemy0.png", g.Find ("Enemy0/Enemy0").GetComponent<SpriteSetting> ().path);
 		Assert.Equal ("PurchaseScene/TuneUpItem/TuneUpItem/TouchProd1.png", g.Find ("TouchProd1/TouchProd1").GetComponent<SpriteSetting> ().path);
 		Assert.Null (g.Find ("story1/AchieveButton"));
+		// a rebuild that starts with the last layout's type still starts one row down
+		using Game g2 = new Game ("achievement_TouchProd1", "1");
+		g2.Run ("touch TouchProd", "wait 0.1");
+		Assert.Equal (810, g2.Find ("TouchProd0/AchieveButton").GetComponent<CommonSetting> ().y);
 	}
 
 	[Fact]

@@ -55,6 +55,6 @@ public class RuleTests {
 		g.DM.tableSomething ["StatusBoard"] [5] = "";
 		g.Run ("wait 0.1");
 		Assert.Equal ("0.0\n0.0\n\n7\n0\n0\n0\n0.0\n", g.Text ("StatusBoard"));
-		Assert.Equal ("総生産数\n最高生産速度\nはじめた日時\n\nタッチ回数\n敵との遭遇\n撃破(アプリ)\n撃破(バックグラウンド)\n撃破した数\n", g.Text ("StatusLeftBoard"));
+		Assert.Equal ("総生産数\n最高生産速度\nはじめた日時\nタッチ回数\n敵との遭遇\n撃破(アプリ)\n撃破(バックグラウンド)\n撃破した数\n", g.Text ("StatusLeftBoard"));
 	}
 }

@@ -1,10 +1,6 @@
 using System;
 using System.IO;
-using System.IO.Compression;
-using System.Security.Cryptography;
 using UnityEngine;
-using UnityEngine.UI;
-using System.Net.Security;
 using SylaRiaFramework;
 
 public class ShareBoost : MonoBehaviour {
@@ -16,8 +12,6 @@ public class ShareBoost : MonoBehaviour {
 	private GameObject obj = null;
 
 	float delayPresentTime = 6f;
-
-	static Action<bool> md;
 
 	void Start() {
 		DM = SMonoBehaviour<DataManager>.Instance;

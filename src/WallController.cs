@@ -1,6 +1,5 @@
 using UnityEngine;
 using SylaRiaFramework;
-using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 [RequireComponent(typeof(UnityEngine.EventSystems.EventTrigger))]
@@ -57,7 +56,6 @@ public class WallController : MonoBehaviour , IRecieverMessage
 		}
 	}
 	
-	private static Dictionary<string, int> mf;
 	private void Start() {
 		SMonoBehaviour<FilterManager>.Instance.ShowFilter(-79);
 		tmTitle.text = DataManager.Instance.tableSomething["FreePopup"][2];

@@ -254,9 +254,3 @@ namespace UnityEngine.EventSystems {
 	public class EventTrigger : MonoBehaviour {
 	}
 }
-
-namespace UnityEngine.UI {
-	// Placeholder so that `using UnityEngine.UI;` compiles
-	public class Graphic : MonoBehaviour {
-	}
-}

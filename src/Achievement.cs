@@ -129,7 +129,7 @@ public class Achievement : MonoBehaviour
 				stock ++;
 			}
 			
-			GameObject Icon = Instantiate(icon) as GameObject;
+			GameObject Icon = Instantiate(icon);
 			Icon.transform.parent = folder[putCnt].transform;
 			Icon.name = pair.Key;
 			// The icon sits 45 units right of and below its button's corner.
@@ -145,7 +145,7 @@ public class Achievement : MonoBehaviour
 			Icon.GetComponent<SpriteSetting>().path = path;
 			Icon.SetActive(true);
 			
-			GameObject button2 = Instantiate(button) as GameObject;
+			GameObject button2 = Instantiate(button);
 			button2.transform.parent = folder[putCnt].transform;
 			button2.name = "AchieveButton";
 			button2.GetComponent<CommonSetting>().x = startX + dx * ((stock - 1) % breakLine);

@@ -19,7 +19,7 @@ public class InAppBillingController : MonoBehaviour, IRecieverMessage {
 		if (callFuncName == "OnClose")
 			{
 			SMonoBehaviour<FilterManager>.Instance.HideFilter();			
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 			}
 		if(callFuncName == "Wall")
 		{

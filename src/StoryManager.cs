@@ -66,21 +66,21 @@ public class StoryManager : SMonoBehaviour<StoryManager>
 	}
 	
 	public void StartStory(int num) {
-		bg = Instantiate(BG) as GameObject;
+		bg = Instantiate(BG);
 		bg.transform.parent = gameObject.transform;
 		bg.SetActive(true);
 		
-		bn = Instantiate(Banner) as GameObject;
+		bn = Instantiate(Banner);
 		bn.transform.parent = gameObject.transform;
 		bn.SetActive(true);
 		
 
-		st = Instantiate(story) as GameObject;
+		st = Instantiate(story);
 		st.transform.parent = gameObject.transform;
 		st.GetComponent<SpriteSetting>().SetSprite("StoryScene/story"+num+".png", true, false);
 		st.SetActive(true);
 		
-		t = Instantiate(Text) as GameObject;
+		t = Instantiate(Text);
 		t.transform.parent = gameObject.transform;
 		t.GetComponent<SpriteSetting>().SetSprite("StoryScene/text"+num+".png", true, false);
 		t.SetActive(true);
@@ -93,15 +93,15 @@ public class StoryManager : SMonoBehaviour<StoryManager>
 		// CS must be set before scrolling or sliding, which both read it.
 		CS = t.GetComponent<CommonSetting>();		
 		
-		bt = Instantiate(skipButton) as GameObject;
+		bt = Instantiate(skipButton);
 		bt.transform.parent = gameObject.transform;
 		bt.SetActive(true);
 
-		filter0 = Instantiate(Filter0) as GameObject;
+		filter0 = Instantiate(Filter0);
 		filter0.transform.parent = gameObject.transform;
 		filter0.SetActive(true);
 		
-		filter1 = Instantiate(Filter1) as GameObject;
+		filter1 = Instantiate(Filter1);
 		filter1.transform.parent = gameObject.transform;
 		filter1.SetActive(true);
 

@@ -23,7 +23,7 @@ public class WallController : MonoBehaviour , IRecieverMessage
 			SMonoBehaviour<FilterManager>.Instance.HideFilter();
 			// Points are fetched on close, after the user may have completed offers.
 			TapjoyLib.instance.GetTapPoints();
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 		if(callFuncName == "Wall")
 		{

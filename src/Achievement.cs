@@ -121,7 +121,7 @@ public class Achievement : MonoBehaviour
 			if(type != oldType && type != 0)
 			{
 				oldType = type;
-				startY += (stock - 1) / breakLine * dy + 110;
+				startY += (stock - 1) / breakLine * dy + dy;
 				stock = 1;
 			}
 			else

@@ -23,12 +23,12 @@ public class LinkFaceBookBoost : MonoBehaviour {
 		} else if (PopupInit.Instance.shareType == "achievement") {
 			// Uses the large variant of the achievement image if it exists, otherwise falls back
 			// to the normal one.
-			string buf = PopupInit.Instance.path.Replace (".png", "L.png");
+			string shareImageName = PopupInit.Instance.path.Replace (".png", "L.png");
 
-			Debug.Log (buf);
-			Sprite sp = Util.GetSprite (buf, new Vector2 (0.5f, 0.5f));
-			if (sp != null) {
-				Intent.OnPostToFacebook (shareText, shareURL, Application.persistentDataPath + "/Img/" + buf);
+			Debug.Log (shareImageName);
+			Sprite shareSprite = Util.GetSprite (shareImageName, new Vector2 (0.5f, 0.5f));
+			if (shareSprite != null) {
+				Intent.OnPostToFacebook (shareText, shareURL, Application.persistentDataPath + "/Img/" + shareImageName);
 			} else {
 				Intent.OnPostToFacebook (shareText, shareURL, Application.persistentDataPath + "/Img/" + PopupInit.Instance.path);
 			}

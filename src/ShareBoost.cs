@@ -71,11 +71,11 @@ public class ShareBoost : MonoBehaviour {
 		} else if (SMonoBehaviour<PopupInit>.Instance.shareType == "achievement") {
 			// Tries the "L.png" variant of the achievement image. If that sprite cannot be loaded,
 			// the plain path is shared instead.
-			string str = SMonoBehaviour<PopupInit>.Instance.path.Replace(".png", "L.png");
-			Debug.Log (str);
-			Sprite tex = Util.GetSprite(str, new Vector2(0.5f, 0.5f));
-            if (tex != null) {
-                Intent.Share(shareText, shareUrl, Application.persistentDataPath + "/Img/" + str, Server.GetBind ("facebook_url"), "line://msg/image/" + Application.persistentDataPath + "/Img/" + str);
+			string shareImageName = SMonoBehaviour<PopupInit>.Instance.path.Replace(".png", "L.png");
+			Debug.Log (shareImageName);
+			Sprite shareSprite = Util.GetSprite(shareImageName, new Vector2(0.5f, 0.5f));
+            if (shareSprite != null) {
+                Intent.Share(shareText, shareUrl, Application.persistentDataPath + "/Img/" + shareImageName, Server.GetBind ("facebook_url"), "line://msg/image/" + Application.persistentDataPath + "/Img/" + shareImageName);
             } else {
                 Intent.Share(shareText, shareUrl, Application.persistentDataPath + "/Img/" + SMonoBehaviour<PopupInit>.Instance.path, Server.GetBind ("facebook_url"), "line://msg/image/" + Application.persistentDataPath + "/Img/" + SMonoBehaviour<PopupInit>.Instance.path);
             }

@@ -131,14 +131,14 @@ public class StoryManager : SMonoBehaviour<StoryManager>
 		storyNum = num;
 	}
 	
-	private float dummy = 0;
+	private float nextY = 0;
 	/// <summary>
 	/// A drag is applied only when the result stays within topY and bottomY; otherwise it is
 	/// dropped entirely.
 	/// </summary>
 	public void OnSlide(float dy) {
-		dummy = CS.y - dy;
-		if( dummy >= topY && dummy <= bottomY ) {
+		nextY = CS.y - dy;
+		if( nextY >= topY && nextY <= bottomY ) {
 			CS.y -= dy;
 		}
 	}
